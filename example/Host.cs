@@ -46,9 +46,10 @@ public static class Host
         GameObject car = Engine.Objects.FirstOrDefault(o => o.tag == "Player" && o.activeInHierarchy);
         int frames = 1;
         string error = null;
-        if (words[0] == "click" && target != null && words.Length > 2 && target.GetComponents<MonoBehaviour>().Any(s => s.GetType().GetMethod(words[2]) != null))
+        bool clickNumber = int.TryParse(words.Length > 3 ? words[3] : null, out int n);
+        if (words[0] == "click" && target != null && words.Length > 2 && target.GetComponents<MonoBehaviour>().Any(s => s.GetType().GetMethod(words[2])?.GetParameters().Length == words.Length - 3 && words.Length - 3 == (clickNumber ? 1 : 0)))
         {
-            target.SendMessage(words[2], words.Length > 3 ? int.Parse(words[3], CultureInfo.InvariantCulture) : null);
+            target.SendMessage(words[2], clickNumber ? n : null);
         }
         else if (words[0] == "key" && Enum.TryParse(argument, out KeyCode key)) { Engine.PressKey(key); }
         else if (words[0] == "frames" && int.TryParse(argument, out frames) && frames > 0) { }
@@ -89,10 +90,7 @@ public static class Host
     }
 
     // The object of that name, an active one first.
-    public static GameObject Find(string objectName)
-    {
-        return Engine.Objects.Where(o => o.name == objectName).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
-    }
+    public static GameObject Find(string objectName) => Engine.Objects.Where(o => o.name == objectName).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
 
     // What a player sees, read now, to be read again after the event.
     static Watches Watch()

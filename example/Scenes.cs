@@ -135,8 +135,11 @@ public static class Scenes
         return o;
     }
 
+    // A text showing its name until a script sets it.
     static Text Label(string objectName, GameObject parent)
     {
-        return Make(objectName, parent).AddComponent<Text>();
+        Text label = Make(objectName, parent).AddComponent<Text>();
+        label.text = objectName;
+        return label;
     }
 }

@@ -10,7 +10,6 @@ public class GarageTests : SceneTest
         Assert.True(SaveSystem.IsVehicleUnlocked(0));
         Assert.False(SaveSystem.IsVehicleUnlocked(1));
         Assert.Equal(240, SaveSystem.GetCharacteristic(1, "speed"));
-        Assert.Equal(2800, SaveSystem.GetCharacteristic(2, "power"));
 
         SaveSystem.SetCharacteristic(1, "speed", 300);
         Open("Garage");

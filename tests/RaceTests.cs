@@ -93,6 +93,7 @@ public class RaceTests : SceneTest
         // A repeat while the dialog is open, then a replay, add nothing.
         Host.Run("enter Finish");
         Assert.Equal(1000, SaveSystem.GetCurrentPoints());
+        Assert.Equal("1000  POINTS", Text("LevelBonusText"));
         Host.Run("click Navigation ClickRestartGame");
         Host.Run("enter Finish");
         Assert.Equal(1000, SaveSystem.GetCurrentPoints());
@@ -134,6 +135,7 @@ public class RaceTests : SceneTest
         Host.Run("drift 79");
         Assert.Equal(0, SaveSystem.GetCurrentPoints());
         Host.Run("drift 80");
+        Assert.Equal(250, SaveSystem.GetCurrentPoints());
         Host.Run("drift 120");
         Assert.Equal(250, SaveSystem.GetCurrentPoints());
         Assert.True(Shown("DriftBonusText"));

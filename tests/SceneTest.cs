@@ -50,23 +50,8 @@ public abstract class SceneTest
         }
     }
 
-    protected static void Open(string scene)
-    {
-        Host.Run("load " + scene);
-    }
-
-    protected static GameObject Find(string name)
-    {
-        return Host.Find(name);
-    }
-
-    protected static string Text(string name)
-    {
-        return Find(name).GetComponent<UnityEngine.UI.Text>().text;
-    }
-
-    protected static bool Shown(string name)
-    {
-        return Find(name).activeInHierarchy;
-    }
+    protected static void Open(string scene) => Host.Run("load " + scene);
+    protected static GameObject Find(string name) => Host.Find(name);
+    protected static string Text(string name) => Find(name).GetComponent<UnityEngine.UI.Text>().text;
+    protected static bool Shown(string name) => Find(name).activeInHierarchy;
 }
