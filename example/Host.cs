@@ -47,7 +47,7 @@ public static class Host
         int frames = 1;
         string error = null;
         bool clickNumber = int.TryParse(words.Length > 3 ? words[3] : null, out int n);
-        if (words[0] == "click" && target != null && words.Length > 2 && target.GetComponents<MonoBehaviour>().Any(s => s.GetType().GetMethod(words[2])?.GetParameters().Length == words.Length - 3 && words.Length - 3 == (clickNumber ? 1 : 0)))
+        if (words[0] == "click" && target != null && words.Length == (clickNumber ? 4 : 3) && target.GetComponents<MonoBehaviour>().Any(s => s.GetType().GetMethod(words[2])?.GetParameters().Length == words.Length - 3))
         {
             target.SendMessage(words[2], clickNumber ? n : null);
         }
