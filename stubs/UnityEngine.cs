@@ -182,7 +182,7 @@ namespace UnityEngine
             down.Clear();
             down.UnionWith(pressed);
             pressed.Clear();
-            objects.Where(o => o.activeInHierarchy).ToList().ForEach(Wake);
+            objects.Where(o => o.transform.parent is null && o.activeInHierarchy).ToList().ForEach(Wake);
             foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
             {
                 if (Live(script)) { script.started = true; Call(script, "Start", null); }
