@@ -1,8 +1,6 @@
-// Stand-ins for the Unity packages the game uses, which no registry serves: the vehicle physics
-// package's car controller and car camera and the garage's orbit camera, their fields only (no
-// physics runs; a host sets speed and tireBurn), and the image loader: a real download of the URL
-// (HttpClient honours the http_proxy setting), a texture from the bytes, then the onLoad callback.
-// A failed download throws to the caller.
+// Stand-ins for the Unity packages the game uses, which no registry serves: the car controller and
+// cameras, fields only (no physics runs; a host sets speed and tireBurn), and the image loader: a
+// real download (honouring http_proxy) that throws when it fails, then the onLoad callback.
 using System;
 using System.Net.Http;
 using UnityEngine;

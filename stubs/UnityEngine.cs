@@ -261,15 +261,9 @@ namespace UnityEngine
         }
     }
 
-    public struct Vector2(float x, float y)
-    {
-        public float x = x, y = y;
-    }
+    public record struct Vector2(float x, float y);
 
-    public struct Rect(float x, float y, float width, float height)
-    {
-        public float x = x, y = y, width = width, height = height;
-    }
+    public record struct Rect(float x, float y, float width, float height);
 
     // A rotation, kept as its Euler angles in degrees (0 to 360).
     public struct Quaternion
@@ -305,10 +299,7 @@ namespace UnityEngine
     public class Collider : Component { }
 
     // What a collision message carries: the collider that was hit.
-    public class Collision(Collider collider)
-    {
-        public Collider collider { get; } = collider;
-    }
+    public record Collision(Collider collider);
 
     public class Renderer : Component
     {
@@ -395,13 +386,11 @@ namespace UnityEngine
 
     public class AndroidJavaClass(string className) : AndroidJavaObject(className) { }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute(string header) : Attribute
     {
         public string header = header;
     }
 
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public class HideInInspectorAttribute : Attribute { }
 }
 
