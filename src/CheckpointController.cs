@@ -71,10 +71,10 @@ public class CheckpointController : MonoBehaviour
     // Gets first children
     GameObject[] GetFirstChildren(Transform parent)
     {
-        // GetComponentsInChildren includes the parent itself and all deeper descendants, so the
-        // parent check keeps only direct children. childCount sizes the array to exactly that
-        // number.
-        Transform[] children = parent.GetComponentsInChildren<Transform>();
+        // GetComponentsInChildren(true) includes the parent itself, inactive objects and all deeper
+        // descendants, so the parent check keeps only direct children. childCount sizes the array
+        // to exactly that number.
+        Transform[] children = parent.GetComponentsInChildren<Transform>(true);
         GameObject[] firstChildren = new GameObject[parent.childCount];
         int count = 0;
 

@@ -40,11 +40,12 @@ public class LevelSelection : MonoBehaviour
 
         // Levels are split across terrains by integer division. For example, 12 levels on 3
         // terrains gives 4 each: levels 0–3 use terrain 0, 4–7 use terrain 1, 8–11 use terrain 2.
+        // The last terrain also takes the levels left over.
         int levelsPerTerrain = this.levels.Length / this.terrains.Length;
 
         for (int i = 0; i < terrains.Length; i++)
         {
-            if (SaveSystem.GetSelectedLevel() >= i * levelsPerTerrain && SaveSystem.GetSelectedLevel() < ((i+1) * levelsPerTerrain))
+            if (SaveSystem.GetSelectedLevel() >= i * levelsPerTerrain && (SaveSystem.GetSelectedLevel() < ((i+1) * levelsPerTerrain) || i == terrains.Length - 1))
             {
                 terrains[i].SetActive(true);
             }

@@ -145,11 +145,11 @@ namespace UnityEngine
         // A direct child by name.
         public Transform Find(string childName) => this.children.FirstOrDefault(c => c.name == childName);
 
-        // This object's and its descendants' components of type T, on active objects only.
-        public T[] GetComponentsInChildren<T>()
+        // Components of type T on this object and its descendants, inactive ones if includeInactive.
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
-            if (!this.gameObject.activeInHierarchy) { return new T[0]; }
-            return this.gameObject.GetComponents<T>().Concat(this.children.SelectMany(c => c.GetComponentsInChildren<T>())).ToArray();
+            if (!includeInactive && !this.gameObject.activeInHierarchy) { return new T[0]; }
+            return this.gameObject.GetComponents<T>().Concat(this.children.SelectMany(c => c.GetComponentsInChildren<T>(includeInactive))).ToArray();
         }
     }
 

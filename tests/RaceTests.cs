@@ -15,6 +15,11 @@ public class RaceTests : SceneTest
         Assert.Equal(level, SaveSystem.GetSelectedLevel());
         for (int i = 0; i < 4; i++) { Assert.Equal(i == level, Shown("Level" + i)); }
         Assert.Equal(new[] { terrain == 0, terrain == 1 }, new[] { Shown("Terrain0"), Shown("Terrain1") });
+
+        // Level 3 of four on three terrains falls to the last one.
+        LevelSelection.instance.terrains = [.. LevelSelection.instance.terrains, new GameObject("Terrain2")];
+        LevelSelection.instance.SelectLevel();
+        Assert.Equal(level == 3, Shown("Terrain2"));
     }
 
     [Theory]
@@ -44,7 +49,11 @@ public class RaceTests : SceneTest
     [Fact]
     public void OnlyThePlayerInTheExpectedCheckpointShowsTheNext()
     {
-        Open("Scene");
+        // Checkpoint2 is left hidden in the editor before play.
+        Open("Menu");
+        Scenes.Build("Scene");
+        Find("Checkpoint2").SetActive(false);
+        Host.Run("frames 1");
         GameObject first = Find("Checkpoint1");
         GameObject second = Find("Checkpoint2");
         Assert.Equal(new[] { true, false, false }, new[] { first.activeSelf, second.activeSelf, Find("Checkpoint3").activeSelf });
